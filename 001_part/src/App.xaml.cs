@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace WaveCallKey
+{
+  public partial class App : Application
+  {
+  }
+}
