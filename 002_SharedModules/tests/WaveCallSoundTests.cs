@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Media;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -10,10 +12,11 @@ namespace WaveCall.Tests
     // 每个 SoundPlayer 的设备在播放器终结时才把声音写进文件, 所以在新应用程序域里播放, 卸载后再听.
     public class WaveCallSoundTests
     {
+        const string 键盘 = "123456789*0#";
         static readonly double[] 行频 = { 697, 770, 852, 941 }, 列频 = { 1209, 1336, 1477 };
 
         [Fact]
-        public void 拨号依次播放每个按键音并跳过非按键字符()
+        public void 拨号播放每个按键音并跳过非按键字符()
         {
             Assert.Equal("#15", 听到的按键(() => ((string)AppDomain.CurrentDomain.GetData("号码")).播放(), "1-5#"));
         }
@@ -21,7 +24,7 @@ namespace WaveCall.Tests
         [Fact]
         public void 每个按键不等待播放出的都是它自己的音()
         {
-            foreach (var 键 in "123456789*0#")
+            foreach (var 键 in 键盘)
                 Assert.Equal(键.ToString(), 听到的按键(() =>
                 {
                     ((string)AppDomain.CurrentDomain.GetData("号码"))[0].播放(false);
@@ -35,6 +38,7 @@ namespace WaveCall.Tests
             Environment.SetEnvironmentVariable("WAVECALL_PCM", 文件);
             var 域 = AppDomain.CreateDomain("播放", null, AppDomain.CurrentDomain.SetupInformation);
             域.SetData("号码", 号码);
+            域.DoCallBack(等待载入);
             域.DoCallBack(播放);
             AppDomain.Unload(域);
             var 字节 = File.ReadAllBytes(文件);
@@ -44,7 +48,7 @@ namespace WaveCall.Tests
             for (int 起点 = 0; 起点 + 400 <= 字节.Length; 起点 += 400)
             {
                 var 行 = 最强(字节, 起点, 行频);
-                var 键 = 能量(字节, 起点, 行频[行]) > 1e10 ? "123456789*0#"[行 * 3 + 最强(字节, 起点, 列频)] : ' ';
+                var 键 = 能量(字节, 起点, 行频[行]) > 1e10 ? 键盘[行 * 3 + 最强(字节, 起点, 列频)] : ' ';
                 // 跨两个音的窗口可能认错, 连续两个窗口认出同一键才算听到.
                 if (键 != ' ' && 键 == 上一键 && !听到.EndsWith(键.ToString()))
                     听到 += 键;
@@ -52,6 +56,14 @@ namespace WaveCall.Tests
             }
             // 各键的声音按播放器终结的次序落进文件, 所以只比较听到了哪些键.
             return string.Concat(听到.OrderBy(键 => 键));
+        }
+
+        // Mono 的 SoundPlayer 在 LoadAsync 未完成时播放会再载入一次, 两次载入争读同一资源流就会失声, 所以先等十二个播放器载入完.
+        static void 等待载入()
+        {
+            var 播放器 = typeof(WaveCallSound).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Select(字段 => (SoundPlayer)字段.GetValue(null));
+            while (!播放器.All(某个 => 某个.IsLoadCompleted))
+                Thread.Sleep(10);
         }
 
         static int 最强(byte[] 字节, int 起点, double[] 频率)
