@@ -8,7 +8,7 @@ namespace WaveCallKey
         [DllImport("DwmApi.dll")]
         public static extern int DwmExtendFrameIntoClientArea(
           IntPtr hwnd,
-          ref NonClientRegionAPI.MARGINS pMarInset);
+          ref MARGINS pMarInset);
 
         private NonClientRegionAPI()
         {

@@ -14,7 +14,7 @@ namespace WaveCallKey
     public WaveCallKeyPanel()
     {
       this.InitializeComponent();
-      this.按键事件 += new 按键代理(this.WaveCallKeyPanel_按键事件);
+      this.按键事件 += this.WaveCallKeyPanel_按键事件;
     }
 
     private void WaveCallKeyPanel_按键事件(char 按键码)
@@ -54,7 +54,7 @@ namespace WaveCallKey
       PropertyChangedEventHandler propertyChanged = this._propertyChanged;
       if (propertyChanged == null)
         return;
-      propertyChanged((object) this, new PropertyChangedEventArgs(name));
+      propertyChanged(this, new PropertyChangedEventArgs(name));
     }
 
     public event PropertyChangedEventHandler PropertyChanged

@@ -13,13 +13,9 @@ namespace WaveCallKey
     {
       try
       {
-        IntPtr handle = new WindowInteropHelper((Window)this).Handle;
+        IntPtr handle = new WindowInteropHelper(this).Handle;
         HwndSource fromHwnd = HwndSource.FromHwnd(handle);
-        fromHwnd.CompositionTarget.BackgroundColor = Color.FromArgb(
-          (byte)0,
-          (byte)0,
-          (byte)0,
-          (byte)0);
+        fromHwnd.CompositionTarget.BackgroundColor = Color.FromArgb(0, 0, 0, 0);
         System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHwnd(handle);
         float dpiX = graphics.DpiX;
         float dpiY = graphics.DpiY;
