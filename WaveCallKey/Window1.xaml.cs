@@ -14,8 +14,8 @@ namespace WaveCallKey
       try
       {
         IntPtr handle = new WindowInteropHelper(this).Handle;
-        HwndSource fromHwnd = HwndSource.FromHwnd(handle);
-        fromHwnd.CompositionTarget.BackgroundColor = Color.FromArgb(0, 0, 0, 0);
+        HwndSource hwndSource = HwndSource.FromHwnd(handle);
+        hwndSource.CompositionTarget.BackgroundColor = Color.FromArgb(0, 0, 0, 0);
         System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHwnd(handle);
         float dpiX = graphics.DpiX;
         float dpiY = graphics.DpiY;
@@ -26,7 +26,7 @@ namespace WaveCallKey
           cyTopHeight = 9999,
           cyBottomHeight = 9999
         };
-        NonClientRegionAPI.DwmExtendFrameIntoClientArea(fromHwnd.Handle, ref pMarInset);
+        NonClientRegionAPI.DwmExtendFrameIntoClientArea(hwndSource.Handle, ref pMarInset);
       }
       catch (DllNotFoundException)
       {
